@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SizeManager : MonoBehaviour
+{
+    public float sizeUpScaleMultiple;
+
+    internal void SizeUp()
+    {
+        transform.localScale *= sizeUpScaleMultiple;
+    }
+}
