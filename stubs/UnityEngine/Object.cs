@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0) => Host.destroys.Add((obj, Time.time + t));
 
-        public static GameObject Instantiate(GameObject original) => Host.Clone(original, null, Quaternion.identity);
+        public static GameObject Instantiate(GameObject original) => Host.Clone(original, null, original.transform.rotation);
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) => Host.Clone(original, position, rotation);
 

@@ -8,7 +8,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; } = Host.step;
+        public static float deltaTime => Host.step;
     }
 
     public static class Input
