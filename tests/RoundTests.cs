@@ -26,6 +26,7 @@ public class RoundTests
         Assert.All(bots, bot => Assert.True(bot.enabled && bot.transform.parent.name == "Bots"));
         Assert.Equal(9, bots.Select(bot => bot.tierManager.botName).Distinct().Count());
         Assert.Equal(10, Object.FindObjectsOfType<ScoreboardDisplay>().Length);
+        Assert.Equal(1.33f, Play.One<CrownManager>().transform.position.y, 3);
         Assert.Equal("Start:Round", GA_Wrapper.SentEvents.Last());
         Host.Run(3.1f);
         Assert.False(ioManager.controlsDemo.activeSelf);
