@@ -28,7 +28,7 @@ while (!ioManager.gameOverScreen.activeSelf && Time.time < 200)
     if (Time.time < nextSnapshot) continue;
     nextSnapshot += 20;
     Console.WriteLine($"[{Time.time:F2}s] clock and scoreboard:");
-    foreach (Text text in VisibleTexts().Where(t => !Changing(t))) Console.WriteLine("    " + Plain(text.text));
+    foreach (Text text in VisibleTexts().Where(ClockOrScoreboard)) Console.WriteLine("    " + Plain(text.text));
 }
 Host.Release();
 Host.Run(1);
@@ -66,13 +66,12 @@ IEnumerable<Text> VisibleTexts() => UnityEngine.Object.FindObjectsOfType<Text>()
 }).OrderByDescending(text => text.transform.position.y);
 
 // The clock and the scoreboard rows change all the time: they are shown in the snapshots.
-bool Changing(Text text) => text.GetComponent<Timer>() == null && text.transform.root.name == "Canvas"
-    && text.transform.parent.GetComponent<ScoreboardDisplay>() == null;
+bool ClockOrScoreboard(Text text) => text.GetComponent<Timer>() != null || text.transform.parent?.GetComponent<ScoreboardDisplay>() != null;
 
 // Texts that have come into view since the last frame.
 void PrintNewTexts()
 {
-    List<(Text text, string shownText)> visible = VisibleTexts().Where(Changing).Select(text => (text, text.text)).ToList();
+    List<(Text text, string shownText)> visible = VisibleTexts().Where(text => !ClockOrScoreboard(text)).Select(text => (text, text.text)).ToList();
     foreach (var (text, shownText) in visible.Where(v => !shown.Contains(v)))
         Console.WriteLine($"[{Time.time:F2}s] {text.name}: {Plain(shownText)}");
     shown = visible.ToHashSet();
