@@ -44,7 +44,7 @@ return 0;
 // Holds the screen toward the nearest object the player's fire can burn.
 void Steer()
 {
-    ConsumableTierManager player = UnityEngine.Object.FindObjectsOfType<ConsumableTierManager>().FirstOrDefault(fire => fire.isPlayer);
+    ConsumableTierManager player = Player();
     BurnEffect target = player == null ? null : UnityEngine.Object.FindObjectsOfType<BurnEffect>()
         .Where(burnable => burnable.tag[burnable.tag.Length - 1] - '0' <= player.currentTier)
         .OrderBy(burnable => Vector3.Distance(burnable.transform.position, player.transform.position)).FirstOrDefault();
@@ -80,7 +80,7 @@ void PrintNewTexts()
 // The player's fire growing, and the death screen coming and going.
 void PrintPlayerChanges()
 {
-    ConsumableTierManager player = UnityEngine.Object.FindObjectsOfType<ConsumableTierManager>().FirstOrDefault(fire => fire.isPlayer);
+    ConsumableTierManager player = Player();
     if (player != null && player.currentTier != playerTier)
     {
         playerTier = player.currentTier;
@@ -90,5 +90,8 @@ void PrintPlayerChanges()
     playerBurned = !playerBurned;
     Console.WriteLine($"[{Time.time:F2}s] death screen {(playerBurned ? "shown: the player's fire was burned" : "gone: the fire is back")}");
 }
+
+// The player's fire, while it is active.
+ConsumableTierManager Player() => UnityEngine.Object.FindObjectsOfType<ConsumableTierManager>().FirstOrDefault(fire => fire.isPlayer);
 
 string Plain(string richText) => Regex.Replace(richText, "<.*?>", "");
