@@ -53,6 +53,8 @@ public class Bot : MonoBehaviour
             tierManager.botName = GameObject.Find("Bots").GetComponent<BotManager>().RandomBotName();
 
         startTime = Time.time;
+        // The loop from an earlier enable keeps running while disabled; only one may retarget.
+        StopAllCoroutines();
         StartCoroutine(UpdateTarget());
     }
 
@@ -145,7 +147,8 @@ public class Bot : MonoBehaviour
                 closestPositionSoFar = consumables[i];
             }
         }
-        return closestPositionSoFar;
+        // With nothing left to burn the bot keeps its current target.
+        return consumables.Count > 0 ? closestPositionSoFar : targetPosition;
     }
 
     List<Vector3> PositionsOfConsumables()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -27,9 +28,23 @@ public class FireTests
         Bot bot = Play.One<Bot>();
         FieldInfo antiSkill = typeof(Bot).GetField("botAntiSkill", BindingFlags.NonPublic | BindingFlags.Instance);
         Assert.Equal(3f, antiSkill.GetValue(bot));
+        // One retarget loop per bot: picks come at least 0.1 × anti-skill apart.
+        List<float> picks = new List<float>();
+        Vector3 at = bot.rb.position;
+        for (float end = Time.time + 20; Time.time < end; Host.Step())
+        {
+            if (bot.targetPosition != at) picks.Add(Time.time);
+            bot.rb.position = bot.targetPosition = at;
+        }
+        Assert.All(picks.Zip(picks.Skip(1)), pick => Assert.True(pick.Second - pick.First > 0.29f));
 
         Vector3 onTier2 = Play.Burnable(2, bot.rb.position).transform.position;
         Assert.True(Targets(bot, onTier2, () => Play.Burnable(1, bot.rb.position).transform.position));
+
+        // With nothing left to burn a bot keeps a real position.
+        foreach (BurnEffect burnable in Object.FindObjectsOfType<BurnEffect>()) Object.Destroy(burnable.gameObject);
+        Host.Run(4);
+        Assert.All(Object.FindObjectsOfType<Bot>(), other => Assert.False(float.IsNaN(other.rb.position.x)));
 
         Play.Round();
         Assert.Equal(6f, antiSkill.GetValue(Play.One<Bot>()));
