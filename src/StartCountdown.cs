@@ -19,6 +19,7 @@ public class StartCountdown : MonoBehaviour {
 		while(background.color.a < 0.5f){
 			opacity = Mathf.MoveTowards(opacity, 0.5f, 5 * Time.deltaTime);
 			OpacityHelper.SetImageToOpacity(background, opacity);
+			yield return new WaitForEndOfFrame();
 		}
 
 		// Four one-second steps show 3, 2, 1 and then a larger "GO!".

@@ -54,6 +54,9 @@ public class EffectTests
         Assert.Equal(Vector3.zero, Play.One<BannerMessage>().transform.localScale);
         Assert.Equal(0, Play.One<ColorPulse>().GetComponent<Image>().color.a);
         Assert.Equal(0, Play.One<RingExpansion>().GetComponent<SpriteRenderer>().color.a);
+        Play.One<RingExpansion>().PlayAtTarget(fire, true);
+        Host.Step();
+        Assert.Equal(1, Play.One<RingExpansion>().GetComponent<SpriteRenderer>().color.a);
         Assert.Equal(Vector3.zero, Play.One<RingPulse>().transform.localScale);
         Play.One<TextFeedbackManager>().DisplayMessage("+1");
         Assert.Same(text, Play.One<TextFeedback>());

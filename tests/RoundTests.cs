@@ -13,6 +13,7 @@ public class RoundTests
     {
         IOManager ioManager = Play.Boot();
         ioManager.StartIOGame();
+        Assert.True(ioManager.startCountdown.background.color.a < 0.5f);
         List<string> countdown = new List<string>();
         while (!ioManager.touchControls.gameActive && Time.time < 10)
         {
@@ -20,7 +21,8 @@ public class RoundTests
             if (countdown.LastOrDefault() != ioManager.startCountdown.countdown.text) countdown.Add(ioManager.startCountdown.countdown.text);
         }
 
-        Assert.Equal(new[] { "3", "2", "1", "GO!" }, countdown);
+        Assert.Equal(new[] { "", "3", "2", "1", "GO!" }, countdown);
+        Assert.Equal(0.5f, ioManager.startCountdown.background.color.a);
         Bot[] bots = Object.FindObjectsOfType<Bot>();
         Assert.Equal(9, bots.Length);
         Assert.All(bots, bot => Assert.True(bot.enabled && bot.transform.parent.name == "Bots"));

@@ -48,6 +48,7 @@ namespace Siren.Feedback {
 			transform.position = new Vector3(target.position.x, ringYPosition, target.position.z);
 			transform.localScale = Vector3.zero;
 			opacity = 1f;
+			OpacityHelper.SetSpriteRendererToOpacity(sprite, opacity);
 		}
 
 		private void Expand() {
