@@ -46,7 +46,7 @@ void Steer()
 {
     ConsumableTierManager player = Player();
     BurnEffect target = player == null ? null : UnityEngine.Object.FindObjectsOfType<BurnEffect>()
-        .Where(burnable => burnable.tag[burnable.tag.Length - 1] - '0' <= player.currentTier)
+        .Where(burnable => player.CanConsumeTier(burnable.tag))
         .OrderBy(burnable => Vector3.Distance(burnable.transform.position, player.transform.position)).FirstOrDefault();
     if (target == null)
     {
