@@ -109,7 +109,6 @@ public class Bot : MonoBehaviour
             }
         }
         Vector3 closestOpponentPosition = Find.ClosestPosition(rb.position, opponentPositions.ToArray());
-        opponentPositions.Add(closestOpponentPosition);
         return Vector3.Distance(rb.position, closestOpponentPosition) < 10;
     }
 
@@ -123,8 +122,7 @@ public class Bot : MonoBehaviour
                 opponentGOs.Add(opponents[i].gameObject);
             }
         }
-        GameObject closestOpponentPosition = Find.ClosestGameObject(gameObject, opponentGOs.ToArray());
-        return closestOpponentPosition;
+        return Find.ClosestGameObject(gameObject, opponentGOs.ToArray());
     }
 
 
@@ -167,9 +165,8 @@ public class Bot : MonoBehaviour
 
     bool IsTagConsumable(string tagToTest)
     {
-        int levelOfTag = tierManager.currentTier;
         // The tag's last character holds the tier digit; for example "Tier3" gives 3.
         int lastCharacterOfTagAsNumber = tagToTest[tagToTest.Length - 1] - '0';
-        return lastCharacterOfTagAsNumber <= levelOfTag;
+        return lastCharacterOfTagAsNumber <= tierManager.currentTier;
     }
 }
