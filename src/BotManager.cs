@@ -31,7 +31,7 @@ public class BotManager : MonoBehaviour
 
         // The name list is refilled from a fresh copy each round, since names are removed as they
         // are drawn.
-        botNameList = botNames.OfType<string>().ToList<string>();
+        botNameList = botNames.ToList();
 
         for (int i = 0; i < botCount; i++)
         {
@@ -50,9 +50,8 @@ public class BotManager : MonoBehaviour
 
     internal string RandomBotName()
     {
-        string newName = string.Empty;
         int randIndex = Random.Range(0, botNameList.Count);
-        newName = botNameList[randIndex];
+        string newName = botNameList[randIndex];
         // The name is removed so it is not reused; once the list runs out, Random.Range returns 0
         // and indexing fails.
         botNameList.RemoveAt(randIndex);
