@@ -37,11 +37,11 @@ public class StartCountdown : MonoBehaviour {
 			}
 		}
 
-		float timeOffset02 = Time.time;
+		float popdownTimeOffset = Time.time;
 		// The loop ends once the scale is at or below zero, and the next line pins it to exactly
 		// zero before the game starts.
 		while(transform.localScale.x > 0){
-			transform.localScale = Vector3.one * Effects.PopdownPulseAtSpeedWithTimeOffset(5, timeOffset02);
+			transform.localScale = Vector3.one * Effects.PopdownPulseAtSpeedWithTimeOffset(5, popdownTimeOffset);
 			yield return new WaitForEndOfFrame();
 		}
 		transform.localScale = Vector3.zero;
