@@ -8,11 +8,11 @@ public class GameOverScreen : MonoBehaviour
     private void OnEnable()
     {
         // One row per ConsumableTierManager found, which includes the player as well as bots.
-        ConsumableTierManager[] cs = FindObjectsOfType<ConsumableTierManager>();
-        for (int i = 0; i < cs.Length; i++)
+        ConsumableTierManager[] tierManagers = FindObjectsOfType<ConsumableTierManager>();
+        for (int i = 0; i < tierManagers.Length; i++)
         {
             GameOverDisplay newDisplay = NewDisplay();
-            newDisplay.InitializeAsBot(cs[i]);
+            newDisplay.InitializeAsBot(tierManagers[i]);
             SetDisplayText(newDisplay);
             ColorDisplayText(newDisplay);
         }
