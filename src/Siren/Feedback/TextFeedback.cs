@@ -68,7 +68,7 @@ namespace Siren.Feedback
 
         void Fade()
         {
-            bool fadeShouldStart = transform.localPosition.y > target.y * 0.75f ? true : false;
+            bool fadeShouldStart = transform.localPosition.y > target.y * 0.75f;
             if (fadeShouldStart)
             {
                 opacity = Mathf.MoveTowards(opacity, 0, 3.33f * Time.deltaTime);
