@@ -39,7 +39,6 @@ namespace Siren.Feedback
         void Initialize()
         {
             sine = 0;
-            float targetSize = target.GetComponent<ConsumableTierManager>().currentTier;
             // The ring height and size follow the player's scale, not the target's tier.
             ringYPosition = player.localScale.x;
             effectSize = ringYPosition * 0.5f;
