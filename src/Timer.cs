@@ -43,13 +43,7 @@ public class Timer : MonoBehaviour {
 		if( Time.time - startTime <= gameLength ){
 			TimeSpan t = TimeSpan.FromSeconds( gameLength - (Time.time - startTime) );
 			// Only minutes and seconds are formatted, so 75.4 seconds left shows 01:15.
-			string answer = string.Format ("{1:D2}:{2:D2}",
-	 				t.Hours, 
-	      		t.Minutes, 
-	       		t.Seconds, 
-		   			t.Milliseconds);
-			
-			return answer;
+			return string.Format("{0:D2}:{1:D2}", t.Minutes, t.Seconds);
 		} else {
 			return "0:00";
 		}	
